@@ -21,6 +21,8 @@ public static class Example {
 				Console.WriteLine(USAGE);
 			}
 		}
+		// Unity writes the PlayerPrefs when the application quits.
+		PlayerPrefs.Save();
 	}
 
 	public static void Boot(string prefs) {
