@@ -141,9 +141,9 @@ public class GameScene : MonoBehaviour {
 	}
 
 	private void OnSwipeDetected(Swipe direction, Vector2 velocity){
-		// Taps and swipes after the budget runs out are ignored; only horizontal swipes spend a
-		// swipe.
-		if(swipesCount==0 || direction==Swipe.Tap){
+		// Taps, swipes while paused and swipes after the budget runs out are ignored; only
+		// horizontal swipes spend a swipe.
+		if(pause || swipesCount==0 || direction==Swipe.Tap){
 			return;
 		}
 

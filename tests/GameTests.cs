@@ -93,6 +93,8 @@ public class GameTests : GameTest {
 		float speed = body.angularVelocity;
 		Assert.Contains("banner hidden", Run("press Canvas Buttons 3", "wait 1"));
 		Assert.Equal(0, body.angularVelocity);
+		Run("swipe 100 400 500 400 0.2");
+		Assert.Equal("SWIPES LEFT: 4", Label("SwipesLabel"));
 		Assert.Contains("banner shown", Run("press MenuUI Buttons 5", "wait 0.2"));
 		Assert.InRange(body.angularVelocity, speed * 0.9f, speed * 1.1f);
 
