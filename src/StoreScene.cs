@@ -26,7 +26,7 @@ public class StoreScene : MonoBehaviour {
         // agree on a fresh install.
         coins = PlayerPrefs.GetInt("Coins", 1000);
         coinsLabel = GameObject.Find("CoinsLabel").GetComponent<Text>();
-        coinsLabel.GetComponent<Text>().text = coins.ToString();
+        coinsLabel.text = coins.ToString();
 
         // Spinner 0 is always marked as owned, so it shows EQUIP and Buy never charges for it.
         PlayerPrefs.SetInt("SpinnerPurchased0", 1);

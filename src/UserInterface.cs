@@ -35,7 +35,7 @@ public class UserInterface : MonoBehaviour {
         fade = GameObject.Find("Fade").GetComponent<Image>();
         fade.enabled = false;
         // The default of 1000 matches StoreScene for a player with no saved coins.
-        gameCoinsLabel.GetComponent<Text>().text = PlayerPrefs.GetInt("Coins", 1000).ToString();
+        gameCoinsLabel.text = PlayerPrefs.GetInt("Coins", 1000).ToString();
 
         completeUI = GameObject.Find("CompleteUI");
         completeUI.SetActive(false);
