@@ -93,9 +93,7 @@ public class Leaderboard : MonoBehaviour {
 		loading = true;
 		statusLabel.text = "Loading...";
 
-		string os = "windows";
-		// The os parameter always ends up as "android".
-		os = "android";
+		string os = "android";
 
 		string url = "http://board.jaltelin.example/stats.php?app=" + gamename + "&map=" + map+"&os="+os+"&nick=" + WWW.EscapeURL(nickname)+"&score="+score+"&uid="+uid;
 

@@ -30,10 +30,7 @@ public class Rate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The label text is fixed to Google Play on every platform.
-		string text = "Please, rate this game on the Google Play";
-		
-		GameObject RateLabel = GameObject.Find("RateLabel");
-		RateLabel.GetComponent<Text>().text = text;
+		GameObject.Find("RateLabel").GetComponent<Text>().text = "Please, rate this game on the Google Play";
 
 	}
 
