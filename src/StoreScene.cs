@@ -14,7 +14,7 @@ public class StoreScene : MonoBehaviour {
 
     /// <summary>
     /// Parallel tables indexed by spinner id: price, max RPM and extra swipes. All three must stay
-    /// the same length as the loop count in DisableBuyButtons.
+    /// the same length, which DisableBuyButtons loops over.
     /// </summary>
     int[] prices = new int[]    { 0, 1000, 1250, 1500, 2000, 3000, 4000, 6000, 5000, 5500 };
     int[] rpms = new int[]      { 180, 240, 320, 350, 370, 420, 460, 475, 450, 455 };
@@ -97,8 +97,8 @@ public class StoreScene : MonoBehaviour {
     public void DisableBuyButtons() {
         int currentSpinner = PlayerPrefs.GetInt("Spinner", 0);
 
-        // The 10 must match the price table length. Thumbs missing from the scene are skipped.
-        for(int i = 0; i < 10; i++) {
+        // Thumbs missing from the scene are skipped.
+        for(int i = 0; i < prices.Length; i++) {
 			GameObject spinnerThumb = GameObject.Find("SpinnerThumb" + i);
             if (spinnerThumb != null) {
                 int purchased = PlayerPrefs.GetInt("SpinnerPurchased" + i, 0);
