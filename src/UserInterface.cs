@@ -75,7 +75,7 @@ public class UserInterface : MonoBehaviour {
 
     public void Complete(int spins) {
         // The reward is two coins per spin. For example, 37 spins pay 74 coins.
-        int reword = spins * 2;
+        int reward = spins * 2;
 
         GameObject.Find("GameUI").SetActive(false);
 
@@ -102,7 +102,7 @@ public class UserInterface : MonoBehaviour {
 
         fade.enabled = true;
         StartCoroutine(FadeToCorotine(fade, 0f, 0.75f, 0.14f));
-        StartCoroutine(CompleteDialogEffect(reword));
+        StartCoroutine(CompleteDialogEffect(reward));
     }
 
     public void ShowRate() {
@@ -118,23 +118,23 @@ public class UserInterface : MonoBehaviour {
     /// <summary>
     /// Bounce: 0.5 → 1.2 → 1 → 0.99 → 1, about 0.31 s in total.
     /// </summary>
-    IEnumerator CompleteDialogEffect(int reword) {
+    IEnumerator CompleteDialogEffect(int reward) {
         yield return StartCoroutine(ScaleToCorotine(completeUI, 1.2f, 0.12f));
         yield return StartCoroutine(ScaleToCorotine(completeUI, 1f, 0.15f));
         yield return StartCoroutine(ScaleToCorotine(completeUI, 0.99f, 0.02f));
         yield return StartCoroutine(ScaleToCorotine(completeUI, 1f, 0.02f));
 
-        yield return StartCoroutine(CoinsEffect(reword));
+        yield return StartCoroutine(CoinsEffect(reward));
     }
 
     /// <summary>
     /// Coins are saved before the animation, so leaving the scene mid-count keeps the reward.
     /// </summary>
-    IEnumerator CoinsEffect(int reword) {
+    IEnumerator CoinsEffect(int reward) {
         Text coinsLabel = GameObject.Find("CoinsLabel").GetComponent<Text>();
         int coins = PlayerPrefs.GetInt("Coins", 1000);
 
-        int n_coins = coins + reword;
+        int n_coins = coins + reward;
         PlayerPrefs.SetInt("Coins", n_coins);
         PlayerPrefs.Save();
 
